@@ -143,6 +143,17 @@ public static class Scenes
         hints.jumpHintObject = jump.gameObject;
         hints.turnHintObject = turn.gameObject;
 
+        Add<TouchLogic2D>("TouchLogic");
+        string[] buttons = { "JumpButton", "LeftButton", "RightButton" };
+        for (int type = 0; type < 3; type++)
+        {
+            ControlButtons button = Add<ControlButtons>(buttons[type]);
+            button.transform.position = new Vector3(-6 + 6 * type, -4, 0);
+            button.gameObject.AddComponent<Collider2D>().size = new Vector2(2, 2);
+            button.bodyRef = body;
+            button.type = type;
+        }
+
         Transform prefabs = Make("Prefabs", null, false).transform;
         LevelCreator map = Add<LevelCreator>("LevelCreator");
         map.cityBlocks = new[] { Make("CityBlock0", prefabs), Make("CityBlock1", prefabs), Make("CityBlock2", prefabs) };
