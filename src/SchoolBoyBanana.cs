@@ -142,6 +142,8 @@ public class SchoolBoyBanana : MonoBehaviour {
 						if(currentBaseState.fullPathHash == idleState && anim.IsInTransition(0) == false)
 						{
 							anim.SetBool ("Idle", false);
+							// Once idle, the branch below switches him off when the player is 7 units away.
+							isIdled = true;
 						}
 					}
 					
