@@ -52,10 +52,11 @@ public static class Program
         Console.WriteLine("Start button shown: " + menu.startButtonRef.activeSelf);
         menu.startButtonClicked();
 
-        Transform body = GameObject.Find("ToastGirl/Body").transform;
+        Transform body = GameObject.Find("ToastGirl/Player").transform;
+        Player player = body.GetComponent<Player>();
         Input.acceleration = new Vector3(0.2f, 0, 0);
         Engine.Run(1);
-        Console.WriteLine("Tilted right for 1 s: body at " + body.position + ", running at " + Find<Player>("ToastGirl/Player").getSpeed() + " units/s");
+        Console.WriteLine("Tilted right for 1 s: body at " + body.position + ", running at " + player.getSpeed() + " units/s");
         Input.acceleration = Vector3.zero;
         RunTo(body, "Jam");
         RunTo(body, "FinishLine");

@@ -85,8 +85,9 @@ public static class Scenes
         menu.startButtonRef = Make("StartButton", menu.transform, false);
         Add<LoadingScreen>("LoadingScreen").startButton = menu.startButtonRef;
 
-        Transform girl = Make("ToastGirl").transform;
-        Body body = Add<Body>("Body", girl);
+        // The running girl, "ToastGirl/Player", carries her scripts; her model "ToastGirl" and its
+        // mesh "Body" run with her, so both paths that the scripts look up follow her.
+        Body body = Add<Body>("Player", Make("ToastGirl").transform);
         GameObject bodyObject = body.gameObject;
         bodyObject.tag = "Player";
         bodyObject.AddComponent<Animator>();
@@ -96,7 +97,8 @@ public static class Scenes
         capsule.center = new Vector3(0, 0.9f, 0);
         bodyObject.AddComponent<Rigidbody>();
         AccelerometerInput input = bodyObject.AddComponent<AccelerometerInput>();
-        Player player = Add<Player>("Player", girl);
+        Player player = bodyObject.AddComponent<Player>();
+        Make("Body", Make("ToastGirl", body.transform).transform);
         Toast toast = Add<Toast>("Toast", body.transform);
         toast.gameObject.AddComponent<Collider>();
         toast.transform.position = new Vector3(0, 1.2f, 0.3f);

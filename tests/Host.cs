@@ -57,10 +57,8 @@ public abstract class Host
         Engine.Run(2.6f);
         Find<GameMenu>("GameMenu").startButtonClicked();
         Engine.Run(0.2f);
-        return Find<Body>("ToastGirl/Body");
+        return Find<Body>("ToastGirl/Player");
     }
-
-    protected static Player Player => Find<Player>("ToastGirl/Player");
 
     protected static void Send(Component to, string message, Component other)
     {

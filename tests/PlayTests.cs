@@ -64,7 +64,7 @@ public class PlayTests : Host
     {
         Boot();
         Load("Level1");
-        Transform body = GameObject.Find("ToastGirl/Body").transform;
+        Transform body = Girl.transform;
         Input.acceleration = new Vector3(1, 0, 0);
         Engine.Run(2.6f);
         Assert.Equal(Vector3.zero, body.position);
@@ -119,7 +119,7 @@ public class PlayTests : Host
         Boot();
         Load("Level1");
         Engine.Run(0.1f);
-        Body body = Find<Body>("ToastGirl/Body");
+        Body body = Find<Body>("ToastGirl/Player");
         body.jump();
         Assert.Equal(Player.PLAYER_STATE_IDLE, State);
         Find<GameMenu>("GameMenu").startButtonClicked();
@@ -204,7 +204,7 @@ public class PlayTests : Host
     public void P7_ObstacleFall()
     {
         Body body = Playing();
-        Transform toast = GameObject.Find("ToastGirl/Body/Toast").transform;
+        Transform toast = GameObject.Find("ToastGirl/Player/Toast").transform;
         body.gameObject.SendMessage("OnCollisionEnter", new Collision(Scenes.Trigger<Collider>("Bin", "Obstacle", Vector3.zero)));
         Assert.Equal(Player.PLAYER_STATE_FALL, State);
         Assert.True(Sources("Sounds")[Sounds.HIT_SOUND].isPlaying);
@@ -284,13 +284,18 @@ public class PlayTests : Host
         Progress.setJamsEarnedLast(5);
         Load("Level1");
         Engine.Frame(0.02f);
-        Vector3 player = Girl.transform.position, menu = GameObject.Find("GameMenu").transform.position;
-        Assert.Equal((-10f, 120f, 270f), (player.x, player.z, Yaw(Girl)));
+        Transform girl = Find<AccelerometerInput>("ToastGirl/Player").transform;
+        Vector3 menu = GameObject.Find("GameMenu").transform.position;
+        Assert.Equal((-10f, 120f, 270f), (girl.position.x, girl.position.z, Yaw(girl)));
         Assert.Equal(-15, menu.x, 3);
         Assert.Equal(1, menu.y, 3);
         Assert.Equal(120, menu.z, 3);
         Assert.NotNull(GameObject.Find("Section2"));
         Assert.Null(GameObject.Find("StartSection"));
+        Find<GameMenu>("GameMenu").startButtonClicked();
+        Engine.Run(1);
+        Assert.InRange(girl.position.x, -15.5f, -15.48f);
+        Assert.Equal(120, girl.position.z, 3);
         Find<GameManager>("GameManager").endGame();
         Engine.Frame(0.02f);
         Assert.Equal(5, Progress.getJamsEarnedLast());
@@ -329,7 +334,7 @@ public class PlayTests : Host
     public void P11_MathBarrier()
     {
         Load("Level1");
-        Body body = Find<Body>("ToastGirl/Body");
+        Body body = Find<Body>("ToastGirl/Player");
         MathBarrier barrier = Barrier(MathBarrier.ADD_SUB_TYPE, MathBarrier.MED_DIFFICULTY, 20);
         Move(body, 0, 5.5f);
         Assert.Equal("", barrier.questionRef.questionText.text);
@@ -381,7 +386,7 @@ public class PlayTests : Host
         JumpHint jump = Find<JumpHint>("Hints/JumpHint");
         TurnHint turn = Find<TurnHint>("Hints/TurnHint");
         Assert.False(tilt.phoneImage.activeSelf);
-        Body body = Find<Body>("ToastGirl/Body");
+        Body body = Find<Body>("ToastGirl/Player");
         body.GetComponent<AccelerometerInput>().enabled = false;
         Find<GameMenu>("GameMenu").startButtonClicked();
         Move(body, 0, -15);
@@ -451,9 +456,10 @@ public class PlayTests : Host
     public void P13_SchoolchildrenPaceWhileThePlayerIsNear()
     {
         Load("Level1");
-        Behaviour[] children = { Child<SchoolBoyWalk>("BoyWalk", 0.5f, 5), Child<SchoolGirlWalk>("GirlWalk", 0.5f, 5),
-            Child<SchoolBoyRun>("BoyRun", 0.5f, 5), Child<SchoolGirlRun>("GirlRun", 0.5f, 5) };
+        Behaviour[] children = { Child<SchoolBoyWalk>("BoyWalk", 0.5f, 30), Child<SchoolGirlWalk>("GirlWalk", 0.5f, 30),
+            Child<SchoolBoyRun>("BoyRun", 0.5f, 30), Child<SchoolGirlRun>("GirlRun", 0.5f, 30) };
         float[] bounds = { 1.1f, 1.6f, 1.6f, 1.1f };
+        Girl.transform.position = new Vector3(0, 0, 25);
         Engine.Run(0.5f);
         Assert.Equal(0.5f, children[1].transform.localPosition.x);
         children[1].gameObject.SendMessage("OnBecameVisible");
@@ -466,8 +472,8 @@ public class PlayTests : Host
         {
             Assert.InRange(xs.Max(x => x[i]), bounds[i], bounds[i] + 0.1f);
             Assert.InRange(xs.Min(x => x[i]), -bounds[i] - 0.1f, -bounds[i]);
-            children[i].transform.parent.position = new Vector3(0, 0, 50);
         }
+        Girl.transform.position = new Vector3(0, 0, 45);
         Engine.Run(0.5f);
         Vector3[] still = children.Select(c => c.transform.position).ToArray();
         Engine.Run(0.5f);
@@ -479,7 +485,7 @@ public class PlayTests : Host
     public void P13_BananaBoyRunsAheadDroppingPeelsThenSwitchesOff()
     {
         Load("Level1");
-        Transform body = GameObject.Find("ToastGirl/Body").transform;
+        Transform body = Girl.transform;
         SchoolBoyBanana boy = Child<SchoolBoyBanana>("BananaBoy", 0, 5);
         boy.bananaPeel = Peel();
         Engine.Run(2.4f);
@@ -515,7 +521,7 @@ public class PlayTests : Host
     public void P14_CameraFollows()
     {
         Load("Level1");
-        Transform body = GameObject.Find("ToastGirl/Body").transform, camera = GameObject.Find("Main Camera").transform;
+        Transform body = Girl.transform, camera = GameObject.Find("Main Camera").transform;
         body.position = new Vector3(5, 1, 5);
         body.eulerAngles = new Vector3(0, 90, 0);
         Engine.Frame(0.02f);
@@ -565,7 +571,7 @@ public class PlayTests : Host
         point.objectsToActivate = new[] { on };
         Send(point, "OnTriggerEnter", Find<Collider>("Jam"));
         Assert.True(off.activeSelf);
-        Send(point, "OnTriggerEnter", Find<Collider>("ToastGirl/Body"));
+        Send(point, "OnTriggerEnter", Find<Collider>("ToastGirl/Player"));
         Assert.False(off.activeSelf);
         Assert.True(on.activeSelf);
         Jam jam = Find<Jam>("Jam");
