@@ -59,6 +59,12 @@ public static class Program
         Console.WriteLine("Tilted right for 1 s: body at " + body.position + ", running at " + player.getSpeed() + " units/s");
         Input.acceleration = Vector3.zero;
         RunTo(body, "Jam");
+        Input.touches = new[] { new Touch { position = Find<Transform>("JumpButton").position, phase = TouchPhase.Began } };
+        Engine.Frame(Time.fixedDeltaTime);
+        Input.touches = new Touch[0];
+        Console.WriteLine("Jump button touched: jumping " + (player.getState() == Player.PLAYER_STATE_JUMP) + " at " + player.getSpeed() + " units/s");
+        Engine.Run(1.5f);
+        Console.WriteLine("1.5 s later: running " + (player.getState() == Player.PLAYER_STATE_RUN) + " at " + player.getSpeed() + " units/s");
         RunTo(body, "FinishLine");
         Engine.Run(1);
         Console.WriteLine("Walked past the line to " + body.position);

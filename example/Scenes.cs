@@ -91,7 +91,9 @@ public static class Scenes
         GameObject bodyObject = body.gameObject;
         bodyObject.tag = "Player";
         bodyObject.AddComponent<Animator>();
-        bodyObject.AddComponent<StateMachine>().states = new[] { "Idle", "Run", "Fall" };
+        StateMachine machine = bodyObject.AddComponent<StateMachine>();
+        machine.states = new[] { "Idle", "Run", "Fall" };
+        machine.jumps = true;
         CapsuleCollider capsule = bodyObject.AddComponent<CapsuleCollider>();
         capsule.height = 1.8f;
         capsule.center = new Vector3(0, 0.9f, 0);

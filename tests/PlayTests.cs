@@ -90,27 +90,26 @@ public class PlayTests : Host
         Animator anim = body.GetComponent<Animator>();
         Rigidbody rb = body.GetComponent<Rigidbody>();
         CapsuleCollider capsule = body.GetComponent<CapsuleCollider>();
+        anim.SetFloat("JumpHeight", 0.3f);
+        anim.SetFloat("GravityControl", 1);
         body.jump();
         Assert.Equal(Player.PLAYER_STATE_JUMP, State);
         Assert.Equal(5.4f, Girl.getSpeed());
         Engine.Frame(0.02f);
         Assert.Equal(3f, rb.velocity.y);
         Assert.True(anim.GetBool("Jump"));
-        anim.Play("Jump_b");
-        anim.SetFloat("JumpHeight", 0.3f);
-        anim.SetFloat("GravityControl", 1);
-        Engine.Frame(0.02f);
+        Engine.Run(0.2f);
         Assert.Equal(3f, rb.velocity.y);
         Assert.False(rb.useGravity);
         Assert.Equal(1.5f, capsule.height, 3);
         Assert.Equal(1.2f, capsule.center.y, 3);
         Assert.False(anim.GetBool("Jump"));
         anim.SetFloat("GravityControl", 0);
-        anim.Play("Jump_c");
-        anim.CrossFade("Run", 0.1f);
-        Engine.Frame(0.02f);
+        Engine.Run(1);
         Assert.True(rb.useGravity);
+        Assert.Equal(1.8f, capsule.height, 3);
         Assert.Equal(Player.PLAYER_STATE_RUN, State);
+        Assert.Equal(5.6f, Girl.getSpeed());
     }
 
     [Fact]
