@@ -54,7 +54,7 @@ public class Levels : MonoBehaviour {
 			}
 			comingSoonObject.SetActive(true);
 		} else {
-			comingSoonObject.SetActive(true);
+			comingSoonObject.SetActive(false);
 			// First level on the page, e.g. page 1 starts at 1, page 3 at 31.
 			int startLevel = 15 * (page - 1) + 1;
 			for (int i = 0; i < 15; i++) {

@@ -475,7 +475,8 @@ public class MathBarrier : MonoBehaviour {
 						{
 
 							door1Num = answer - 2;
-							door3Num = x + y;
+							// 2x2 is also 2+2, so that decoy moves on to answer + 2.
+							door3Num = (x + y == answer) ? answer + 2 : x + y;
 						
 						
 						}else
@@ -521,6 +522,7 @@ public class MathBarrier : MonoBehaviour {
 					}
 
 
+					// 4/2 is also 4-2, so that decoy moves on to answer + 1.
 					answer = x / y;
 					
 					if (correctDoor == 1) {
@@ -531,7 +533,7 @@ public class MathBarrier : MonoBehaviour {
 						{
 							
 							door2Num = x + y;
-							door3Num = x - y;
+							door3Num = (x - y == answer) ? answer + 1 : x - y;
 							
 							
 						}else
@@ -557,7 +559,7 @@ public class MathBarrier : MonoBehaviour {
 						}else
 						{
 							door1Num = answer - 1;
-							door3Num = x - y;
+							door3Num = (x - y == answer) ? answer + 1 : x - y;
 							
 						}
 						

@@ -16,7 +16,7 @@ public class Music : MonoBehaviour
 		music = GetComponents<AudioSource> ();
 	}
 	
-	public static void setVolume(int pVol)
+	public static void setVolume(float pVol)
 	{
 		for (int i = 0; i < music.Length; i++) 
 		{

@@ -21,8 +21,14 @@ public static class SaveLoad
 		{
 			BinaryFormatter bf = new BinaryFormatter ();
 			FileStream file = File.Open (Application.persistentDataPath + "/savedGameState.gd", FileMode.Open);
-			savedGameState = (GameModeAndLevel)bf.Deserialize (file);
-			file.Close ();
+			try
+			{
+				savedGameState = (GameModeAndLevel)bf.Deserialize (file);
+			}
+			finally
+			{
+				file.Close ();
+			}
 			return true;
 		}
 		return false;

@@ -55,7 +55,7 @@ public class TouchLogic2D : MonoBehaviour
 						touchedObject = null;
 						break;
 					case TouchPhase.Moved:
-						touchedObject.OnTouchMovedAnywhere (hit.centroid);
+						touchedObject.OnTouchMovedAnywhere (Camera.main.ScreenToWorldPoint (Input.GetTouch (i).position));
 						break;
 					case TouchPhase.Stationary:
 						touchedObject.OnTouchStayedAnywhere ();

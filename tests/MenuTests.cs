@@ -61,6 +61,7 @@ public class MenuTests : Host
         Assert.Equal(new[] { true, false, false }, slots.Take(3).Select(s => s.checkObject.activeSelf));
         Assert.Equal(Enumerable.Range(0, 10).Select(i => i >= 3), slots.Select(s => s.lockObject.activeSelf));
         Assert.Equal("1/1", Text("PageNumber"));
+        Assert.False(Menu.comingSoonObject.activeSelf);
         Assert.Null(GameObject.Find("LeftPageButton"));
         Assert.Null(GameObject.Find("RightPageButton"));
         Assert.True(Sources("Music")[3].isPlaying);

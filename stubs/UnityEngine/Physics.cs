@@ -114,7 +114,7 @@ namespace UnityEngine
             Collider2D hit = GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider2D>())
                 .FirstOrDefault(c => c.enabled && System.Math.Abs(origin.x - c.transform.position.x) <= c.size.x / 2
                     && System.Math.Abs(origin.y - c.transform.position.y) <= c.size.y / 2);
-            return new RaycastHit2D { collider = hit, centroid = origin };
+            return hit == null ? new RaycastHit2D() : new RaycastHit2D { collider = hit, centroid = origin };
         }
     }
 
