@@ -119,7 +119,7 @@ public class MathBarrier : MonoBehaviour {
 		if (type == ADD_SUB_TYPE) {
 		
 			// Addition or subtraction with equal chance.
-			bool currentAddOrSub = (Random.Range (0, 2) == 1) ? true : false;
+			bool currentAddOrSub = Random.Range (0, 2) == 1;
 		
 		
 			if (difficulty == EASY_DIFFICULTY) {

@@ -99,7 +99,7 @@ public class SchoolBoyBanana : MonoBehaviour {
 					
 					// The peel spawns half a unit up and slightly behind; bananaPeel needs a
 					// Rigidbody, or GetComponent returns null and AddForce throws.
-					GameObject x = Instantiate (bananaPeel, transform.position + new Vector3 (0f,.5f,0f) - .03F * transform.parent.forward, Quaternion.identity) as GameObject;
+					GameObject x = Instantiate (bananaPeel, transform.position + new Vector3 (0f,.5f,0f) - .03F * transform.parent.forward, Quaternion.identity);
 					
 					// Either side with equal chance; VelocityChange sets a sideways speed of 0 to
 					// 4 at once, ignoring mass.

@@ -33,7 +33,7 @@ public class Toast : MonoBehaviour {
 		transform.parent = null;
 		GetComponent<Collider>().enabled = true;
 
-		rb = gameObject.AddComponent<Rigidbody>() as Rigidbody;
+		rb = gameObject.AddComponent<Rigidbody>();
 		isRBMade = true;
 	}
 }
