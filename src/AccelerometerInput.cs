@@ -11,7 +11,7 @@ public class AccelerometerInput : MonoBehaviour
     Vector3 initialAcceleration;
     Vector3 currentAcceleration;
     float smooth = 0.25f;
-    float sensitivity = 5 + 5.5f; //10.5f optimal
+    float sensitivity = 10.5f; //optimal
 
     Vector3 velocity;
 

@@ -11,7 +11,7 @@ public class Player : MonoBehaviour {
 	public Sounds soundsRef;
 
 	/// <summary>
-	/// getState returns one of these codes; the literal 0 in Start is PLAYER_STATE_IDLE.
+	/// getState returns one of these codes.
 	/// </summary>
 	public static int PLAYER_STATE_IDLE = 0;
 	public static int PLAYER_STATE_RUN = 1;
@@ -26,7 +26,7 @@ public class Player : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		state = 0;
+		state = PLAYER_STATE_IDLE;
 		currentSpeed = 0;
 
 		if(GameModeAndLevel.current.getShouldContinue())
