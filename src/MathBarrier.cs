@@ -46,9 +46,8 @@ public class MathBarrier : MonoBehaviour {
 	void Start () {
 
 		// The player is found by hierarchy path; if nothing matches, GameObject.Find returns null
-		// and the next line throws.
-		GameObject temp = GameObject.Find("ToastGirl/Body");
-		playerTransform = temp.transform;
+		// and reading its transform throws.
+		playerTransform = GameObject.Find("ToastGirl/Body").transform;
 
 		// A later call to the public generateQuestionAndAnswer replaces this question; only the
 		// values present when showQuestionAndAnswer runs reach the doors.
@@ -668,17 +667,17 @@ public class MathBarrier : MonoBehaviour {
 				
 				} else {
 				
-					int xx = Random.Range (26, 61);
-					int yy = Random.Range (2, 9);
+					int x = Random.Range (26, 61);
+					int y = Random.Range (2, 9);
 					
-					while(yy > xx || xx % yy > 0)
+					while(y > x || x % y > 0)
 					{
 						
-						yy = Random.Range (2,9);
+						y = Random.Range (2,9);
 					}
 					
 					
-					answer = xx / yy;
+					answer = x / y;
 					
 					if (correctDoor == 1) {
 						
@@ -687,14 +686,14 @@ public class MathBarrier : MonoBehaviour {
 						if(Random.Range(0,2) == 0)
 						{
 							
-							door2Num = xx + yy;
+							door2Num = x + y;
 							door3Num = answer + 1;
 							
 							
 						}else
 						{
 							door2Num = answer -1;
-							door3Num = xx + yy;
+							door3Num = x + y;
 							
 						}
 						
@@ -707,14 +706,14 @@ public class MathBarrier : MonoBehaviour {
 						if(Random.Range(0,2) == 0)
 						{
 							
-							door1Num = xx + yy;
+							door1Num = x + y;
 							door3Num = answer + 1;
 							
 							
 						}else
 						{
 							door1Num = answer - 1;
-							door3Num = xx + yy;
+							door3Num = x + y;
 							
 						}
 						
@@ -727,19 +726,19 @@ public class MathBarrier : MonoBehaviour {
 						if(Random.Range(0,2) == 0)
 						{
 							
-							door1Num = xx + yy;
+							door1Num = x + y;
 							door2Num = answer + 1;
 							
 							
 						}else
 						{
 							door1Num = answer - 1;
-							door2Num = xx + yy;
+							door2Num = x + y;
 						}
 						
 					}
 				
-					questionText = xx.ToString() + "/" + yy.ToString() + "= ?";
+					questionText = x.ToString() + "/" + y.ToString() + "= ?";
 				
 				
 				}

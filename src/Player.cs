@@ -35,12 +35,12 @@ public class Player : MonoBehaviour {
 
 			// Continue numbers count from 1, hence the minus one for the index; a fresh start
 			// stores 0.
-			Transform temp = continuePointsManagerRef.getContinuePosition(GameModeAndLevel.current.getLastContinue()-1);
+			Transform continuePoint = continuePointsManagerRef.getContinuePosition(GameModeAndLevel.current.getLastContinue()-1);
 			// Height is kept, so only x and z come from the continue point.
-			transform.position = new Vector3(temp.position.x, transform.position.y, temp.position.z);
-			transform.rotation = temp.rotation;
+			transform.position = new Vector3(continuePoint.position.x, transform.position.y, continuePoint.position.z);
+			transform.rotation = continuePoint.rotation;
 
-			gameMenuTransform.rotation = temp.rotation;
+			gameMenuTransform.rotation = continuePoint.rotation;
 			// Puts the game menu 5 units ahead along her facing, at height 1.
 			gameMenuTransform.position = new Vector3(transform.position.x + transform.forward.x*5, 1, transform.position.z + transform.forward.z*5);
 		}

@@ -34,8 +34,7 @@ public class SchoolBoyBanana : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		GameObject temp = GameObject.Find("ToastGirl/Body");
-		playerTransform = temp.transform;
+		playerTransform = GameObject.Find("ToastGirl/Body").transform;
 		
 		anim = GetComponent<Animator> ();
 		
@@ -99,19 +98,19 @@ public class SchoolBoyBanana : MonoBehaviour {
 					
 					// The peel spawns half a unit up and slightly behind; bananaPeel needs a
 					// Rigidbody, or GetComponent returns null and AddForce throws.
-					GameObject x = Instantiate (bananaPeel, transform.position + new Vector3 (0f,.5f,0f) - .03F * transform.parent.forward, Quaternion.identity);
+					GameObject peel = Instantiate (bananaPeel, transform.position + new Vector3 (0f,.5f,0f) - .03F * transform.parent.forward, Quaternion.identity);
 					
 					// Either side with equal chance; VelocityChange sets a sideways speed of 0 to
 					// 4 at once, ignoring mass.
 					if(randomizer < 0.5f)
 					{
-						Vector3 j = transform.parent.right * Random.Range(0,4F);
-						x.GetComponent<Rigidbody>().AddForce(j,ForceMode.VelocityChange);
+						Vector3 sideways = transform.parent.right * Random.Range(0,4F);
+						peel.GetComponent<Rigidbody>().AddForce(sideways,ForceMode.VelocityChange);
 	
 					}else
 					{
-						Vector3 j = -transform.parent.right * Random.Range(0,4F);
-						x.GetComponent<Rigidbody>().AddForce(j,ForceMode.VelocityChange);
+						Vector3 sideways = -transform.parent.right * Random.Range(0,4F);
+						peel.GetComponent<Rigidbody>().AddForce(sideways,ForceMode.VelocityChange);
 					}
 					
 					
